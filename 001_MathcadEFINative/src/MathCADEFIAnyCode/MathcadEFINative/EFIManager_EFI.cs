@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using SMath.Manager;
+using System.IO;
+
+namespace MathcadEFI
+{
+	public class ÑEFIManager : IDisposable
+	{
+		public static string AssemblyPath
+		{
+			get
+			{
+				return new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
+			}
+		}
+		public static string LogFile
+		{ 
+            get 
+            {
+                return Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi\\efi.txt"); 
+            } 
+        }
+		public ÑEFIManager()
+		{
+		}
+
+		private void InitializeLogger()
+		{
+		}
+
+		private void ReleaseUnmanagedResources()
+		{
+		}
+
+		public static void LogInfo(string message)
+		{
+			File.AppendAllText(Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi\\efi.txt"), string.Format("{0} {1}{2}{3}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), message, Environment.NewLine), Encoding.UTF8);
+		}
+		public static List<TermInfo> TermInfoFuncN = new List<TermInfo>();
+		public static List<FunctionInfo> InfoFuncN = new List<FunctionInfo>();
+		public static List<ErrorMessageTableInfo> InfoErrorMessageTableN = new List<ErrorMessageTableInfo>();
+		public static List<int> Libraries = new List<int>();
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe static bool FreeLibraries() {
+			try{
+				foreach (int hmodule in ÑEFIManager.Libraries) {
+					if (hmodule != 0) {
+						Module1.FreeLibrary(hmodule);
+					}
+				}
+			}catch{
+                return true;
+			}
+            return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe static bool CreateUserErrorMessageTable(HINSTANCE__* ptr, uint number, sbyte** message)
+		{
+			ÑEFIManager.InfoErrorMessageTableN.Add(new ErrorMessageTableInfo(ptr, number, message));
+			return true;
+		}
+
+		public unsafe static void MathcadFree(sbyte* p)
+		{
+			if (p != null)
+			  Module1.free(p);
+		}
+		
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool isUserInterrupted() {
+		    return false;
+		}
+		
+		
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
