@@ -40,7 +40,7 @@ namespace mcadefi
 
             MathcadEFI.СEFIManager.LoadLibraries();
 
-            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.GetLength(0) - 1; //количество элементов
+            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.Count; //количество элементов
 
             ИнформацияЭлементов = new SMath.Manager.TermInfo[ee];
 
@@ -59,7 +59,7 @@ namespace mcadefi
         {
             if (root.Type != SMath.Manager.TermType.Function) return false; //только для функций
 
-            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.GetLength(0) -1; //количество элементов
+            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.Count; //количество элементов
 
             for (int ii = 0; ii < ee; ii++)
             {
@@ -77,7 +77,7 @@ namespace mcadefi
 
             if (value.Type != SMath.Manager.TermType.Function) return false; //только для функций
 
-            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.GetLength(0) - 1; //количество элементов
+            int ee = MathcadEFI.СEFIManager.TermInfoFuncN.Count; //количество элементов
 
             for (int ii = 0; ii < ee; ii++)
             {

@@ -9,7 +9,7 @@ using System.IO;
 
 namespace MathcadEFI
 {
-	public class ÑEFIManager : IDisposable
+	public partial class СEFIManager : IDisposable
 	{
 		public static string AssemblyPath
 		{
@@ -22,10 +22,10 @@ namespace MathcadEFI
 		{ 
             get 
             {
-                return Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi\\efi.txt"); 
+                return Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi/efi.txt"); 
             } 
         }
-		public ÑEFIManager()
+		public СEFIManager()
 		{
 		}
 
@@ -39,16 +39,16 @@ namespace MathcadEFI
 
 		public static void LogInfo(string message)
 		{
-			File.AppendAllText(Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi\\efi.txt"), string.Format("{0} {1}{2}{3}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), message, Environment.NewLine), Encoding.UTF8);
+			File.AppendAllText(Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi/efi.txt"), string.Format("{0} {1}{2}{3}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), message, Environment.NewLine), Encoding.UTF8);
 		}
 		public static List<TermInfo> TermInfoFuncN = new List<TermInfo>();
 		public static List<FunctionInfo> InfoFuncN = new List<FunctionInfo>();
 		public static List<ErrorMessageTableInfo> InfoErrorMessageTableN = new List<ErrorMessageTableInfo>();
-		public static List<int> Libraries = new List<int>();
+		public static List<nint> Libraries = new List<nint>();
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool FreeLibraries() {
 			try{
-				foreach (int hmodule in ÑEFIManager.Libraries) {
+				foreach (nint hmodule in СEFIManager.Libraries) {
 					if (hmodule != 0) {
 						Module1.FreeLibrary(hmodule);
 					}
@@ -62,7 +62,7 @@ namespace MathcadEFI
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool CreateUserErrorMessageTable(HINSTANCE__* ptr, uint number, sbyte** message)
 		{
-			ÑEFIManager.InfoErrorMessageTableN.Add(new ErrorMessageTableInfo(ptr, number, message));
+			СEFIManager.InfoErrorMessageTableN.Add(new ErrorMessageTableInfo(ptr, number, message));
 			return true;
 		}
 

@@ -1,0 +1,56 @@
+// The native types of the EFI interface (mcadincl.h), named as the C++/CLI port names them.
+using System.Runtime.InteropServices;
+
+namespace MathcadEFI
+{
+	public struct HINSTANCE__
+	{
+	}
+	public struct tagCOMPLEXSCALAR
+	{
+		public double real, imag;
+	}
+	public unsafe struct tagFUNCTIONINFO
+	{
+		public sbyte* lpstrName, lpstrParameters, lpstrDescription;
+		public void* lpfnMyCFunction;
+		public int returnType;
+		public uint nArgs;
+		public fixed int argType[10];
+	}
+	public unsafe class FunctionInfo
+	{
+		public HINSTANCE__* hinst;
+		public tagFUNCTIONINFO info;
+		public FunctionInfo(HINSTANCE__* hinst, tagFUNCTIONINFO* info)
+		{
+			this.hinst = hinst;
+			this.info = *info;
+		}
+	}
+	public unsafe class ErrorMessageTableInfo
+	{
+		public HINSTANCE__* hinst;
+		public string[] messages;
+		public ErrorMessageTableInfo(HINSTANCE__* hinst, uint number, sbyte** message)
+		{
+			this.hinst = hinst;
+			messages = new string[number];
+			for (int i = 0; i < number; i++)
+				messages[i] = new string(message[i]);
+		}
+	}
+	public unsafe static class Module1
+	{
+		public static void FreeLibrary(nint hmodule)
+		{
+			NativeLibrary.Free(hmodule);
+		}
+		public static void free(sbyte* p)
+		{
+			NativeMemory.Free(p);
+		}
+		[DllImport("mcaduser")]
+		public static extern void SetManager(void** entryPoints);
+	}
+}
