@@ -11,6 +11,7 @@ static long divide(COMPLEXSCALAR *const result, const COMPLEXSCALAR *const a, co
 	return 0;
 }
 static FUNCTIONINFO info = { "div", "a,b", "returns a/b", (LPCFUNCTION)divide, COMPLEX_SCALAR, 2, { COMPLEX_SCALAR, COMPLEX_SCALAR } };
+static FUNCTIONINFO refused = { "rows", "m", "takes an array", (LPCFUNCTION)divide, COMPLEX_SCALAR, 1, { 2 } };
 int DllEntryPoint(void *hinst, unsigned reason, void *reserved)
 {
 	if (reason == 1) {
@@ -18,6 +19,7 @@ int DllEntryPoint(void *hinst, unsigned reason, void *reserved)
 		MathcadFree(MathcadAllocate(16));
 		if (!isUserInterrupted())
 			CreateUserFunction(hinst, &info);
+		CreateUserFunction(hinst, &refused);
 	}
 	return 1;
 }
