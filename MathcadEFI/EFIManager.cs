@@ -14,6 +14,8 @@ namespace MathcadEFI
 		unsafe delegate void MathcadFreeHandler(sbyte* p);
 		delegate bool IsUserInterruptedHandler();
 		static Delegate[] EntryPoints;
+		[DllImport("mcaduser")]
+		unsafe static extern void SetManager(void** entryPoints);
 
 		public unsafe static void LoadLibraries()
 		{
@@ -21,7 +23,7 @@ namespace MathcadEFI
 			void** entryPoints = stackalloc void*[4];
 			for (int i = 0; i < 4; i++)
 				entryPoints[i] = (void*)Marshal.GetFunctionPointerForDelegate(EntryPoints[i]);
-			Module1.SetManager(entryPoints);
+			SetManager(entryPoints);
 			string folder = Path.GetDirectoryName(LogFile);
 			Directory.CreateDirectory(folder);
 			foreach (string file in Directory.GetFiles(folder, "*.so"))

@@ -50,7 +50,7 @@ namespace MathcadEFI
 			try{
 				foreach (nint hmodule in СEFIManager.Libraries) {
 					if (hmodule != 0) {
-						Module1.FreeLibrary(hmodule);
+						NativeLibrary.Free(hmodule);
 					}
 				}
 			}catch{
@@ -69,7 +69,7 @@ namespace MathcadEFI
 		public unsafe static void MathcadFree(sbyte* p)
 		{
 			if (p != null)
-			  Module1.free(p);
+			  NativeMemory.Free(p);
 		}
 		
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -1,5 +1,4 @@
 // The native types of the EFI interface (mcadincl.h), named as the C++/CLI port names them.
-using System.Runtime.InteropServices;
 
 namespace MathcadEFI
 {
@@ -39,18 +38,5 @@ namespace MathcadEFI
 			for (int i = 0; i < number; i++)
 				messages[i] = new string(message[i]);
 		}
-	}
-	public unsafe static class Module1
-	{
-		public static void FreeLibrary(nint hmodule)
-		{
-			NativeLibrary.Free(hmodule);
-		}
-		public static void free(sbyte* p)
-		{
-			NativeMemory.Free(p);
-		}
-		[DllImport("mcaduser")]
-		public static extern void SetManager(void** entryPoints);
 	}
 }
