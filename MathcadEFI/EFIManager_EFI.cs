@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using SMath.Manager;
@@ -39,16 +38,16 @@ namespace MathcadEFI
 
 		public static void LogInfo(string message)
 		{
-			File.AppendAllText(Path.Combine(Path.GetDirectoryName(AssemblyPath),"userefi/efi.txt"), string.Format("{0} {1}{2}{3}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), message, Environment.NewLine), Encoding.UTF8);
+			File.AppendAllText(LogFile, string.Format("{0} {1}{2}{3}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), message, Environment.NewLine), Encoding.UTF8);
 		}
 		public static List<TermInfo> TermInfoFuncN = new List<TermInfo>();
 		public static List<FunctionInfo> InfoFuncN = new List<FunctionInfo>();
 		public static List<ErrorMessageTableInfo> InfoErrorMessageTableN = new List<ErrorMessageTableInfo>();
 		public static List<nint> Libraries = new List<nint>();
 		[return: MarshalAs(UnmanagedType.U1)]
-		public unsafe static bool FreeLibraries() {
+		public static bool FreeLibraries() {
 			try{
-				foreach (nint hmodule in СEFIManager.Libraries) {
+				foreach (nint hmodule in Libraries) {
 					if (hmodule != 0) {
 						NativeLibrary.Free(hmodule);
 					}
@@ -62,7 +61,7 @@ namespace MathcadEFI
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool CreateUserErrorMessageTable(HINSTANCE__* ptr, uint number, sbyte** message)
 		{
-			СEFIManager.InfoErrorMessageTableN.Add(new ErrorMessageTableInfo(ptr, number, message));
+			InfoErrorMessageTableN.Add(new ErrorMessageTableInfo(ptr, number, message));
 			return true;
 		}
 
