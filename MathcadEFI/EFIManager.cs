@@ -20,8 +20,8 @@ namespace MathcadEFI
 		public unsafe static void LoadLibraries()
 		{
 			EntryPoints = new Delegate[] { new CreateUserFunctionHandler(CreateUserFunction), new CreateUserErrorMessageTableHandler(CreateUserErrorMessageTable), new MathcadFreeHandler(MathcadFree), new IsUserInterruptedHandler(isUserInterrupted) };
-			void** entryPoints = stackalloc void*[4];
-			for (int i = 0; i < 4; i++)
+			void** entryPoints = stackalloc void*[EntryPoints.Length];
+			for (int i = 0; i < EntryPoints.Length; i++)
 				entryPoints[i] = (void*)Marshal.GetFunctionPointerForDelegate(EntryPoints[i]);
 			SetManager(entryPoints);
 			string folder = Path.GetDirectoryName(LogFile);
