@@ -13,6 +13,8 @@ namespace MathcadEFI
 		unsafe delegate bool CreateUserErrorMessageTableHandler(HINSTANCE__* ptr, uint number, sbyte** message);
 		unsafe delegate void MathcadFreeHandler(sbyte* p);
 		delegate bool IsUserInterruptedHandler();
+		unsafe delegate int DllEntryPointHandler(nint hinst, uint reason, void* reserved);
+		unsafe delegate nint UserFunctionHandler(void* result, void* a1, void* a2, void* a3, void* a4, void* a5, void* a6, void* a7, void* a8, void* a9, void* a10);
 		static Delegate[] EntryPoints;
 		[DllImport("mcaduser")]
 		unsafe static extern void SetManager(void** entryPoints);
@@ -30,7 +32,7 @@ namespace MathcadEFI
 			{
 				nint hmodule = NativeLibrary.Load(file);
 				Libraries.Add(hmodule);
-				((delegate* unmanaged<nint, uint, void*, int>)NativeLibrary.GetExport(hmodule, "DllEntryPoint"))(hmodule, 1, null);
+				Marshal.GetDelegateForFunctionPointer<DllEntryPointHandler>(NativeLibrary.GetExport(hmodule, "DllEntryPoint"))(hmodule, 1, null);
 				LogInfo(" loaded " + file);
 			}
 		}
@@ -59,8 +61,8 @@ namespace MathcadEFI
 				scalars[i + 1].real = args[i].Re;
 				scalars[i + 1].imag = args[i].Im;
 			}
-			var f = (delegate* unmanaged<void*, void*, void*, void*, void*, void*, void*, void*, void*, void*, void*, nint>)function.info.lpfnMyCFunction;
-			nint code = f(scalars, scalars + 1, scalars + 2, scalars + 3, scalars + 4, scalars + 5, scalars + 6, scalars + 7, scalars + 8, scalars + 9, scalars + 10);
+			UserFunctionHandler userFunction = Marshal.GetDelegateForFunctionPointer<UserFunctionHandler>((nint)function.info.lpfnMyCFunction);
+			nint code = userFunction(scalars, scalars + 1, scalars + 2, scalars + 3, scalars + 4, scalars + 5, scalars + 6, scalars + 7, scalars + 8, scalars + 9, scalars + 10);
 			if (code != 0)
 				throw new Exception(InfoErrorMessageTableN.Find(table => table.hinst == function.hinst).messages[(code & 0xFFFF) - 1]);
 			result = new TNumber(scalars->real, scalars->imag);
